@@ -1,6 +1,5 @@
 using System;
 using Autodesk.AutoCAD.Windows.Data;
-using Autodesk.AutoCAD.Windows.ToolPalette;
 using Autodesk.Windows;
 using acadApp = Autodesk.AutoCAD.ApplicationServices.Application;
 using Autodesk.AutoCAD.DatabaseServices;

@@ -4,7 +4,6 @@ using AliasRibbonUI.EditCanvas;
 using AliasUnderlayRibbonUI;
 using Autodesk.AutoCAD.DatabaseServices;
 
-using RibbonEventHandlers = Autodesk.AutoCAD.Ribbon.RibbonEventHandlers;
 
 /// <summary>
 /// Static store for the edit-canvas ribbon controls. Each control registers itself in a field here;
@@ -338,7 +337,7 @@ public class EditCanvasUIControls
             m_VSCTextBoxPaperSizeY.IsEnabled = false;
 
         }
-        else if (ResizeMode.Mode_Crop == m_ResizeMode)
+        else if (ResizeMode.Mode_Canvas == m_ResizeMode)
         {
             m_EditCanvasAspectRation.IsEnabled = true;
             m_VSCTextBoxPixelSizeX.IsEnabled = true;

@@ -5,24 +5,17 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
 
-using AcadAliasApp;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Windows;
-using Autodesk.AutoCAD.Windows.ToolPalette;
 using Autodesk.AutoCAD.Windows.Data;
-using Autodesk.AutoCAD.Customization;
-using Autodesk.AutoCAD.Colors;
-using Autodesk.AutoCAD.UI;
-using Autodesk.AutoCAD.SelectionSets;
 
 
 
 
 using Autodesk.AutoCAD.Runtime;
-using Autodesk.AutoCAD.Internal;
 using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.Ribbon;
 using Autodesk.Windows;
@@ -37,12 +30,10 @@ using System.Diagnostics;
 using System.Windows.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Autodesk.AutoCAD.BoundaryRepresentation;
-using Autodesk.Internal.AEC;
 using System.Reflection;
-using UnderlayRibbonUI;
 
 using AliasUnderlayRibbonUI;
+using AliasRibbonUI;
 using System.Net.Configuration;
 
 using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using Autodesk.Windows;
-using Autodesk.AutoCAD.Interop;
 using System.Windows.Media.Imaging;
 using AliasRibbonUI.EditCanvas;
 

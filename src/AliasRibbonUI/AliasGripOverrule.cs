@@ -5,7 +5,6 @@ using Autodesk.AutoCAD.Ribbon;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.Geometry;
 using AcWind = Autodesk.Windows;
 

@@ -441,7 +441,7 @@ namespace AliasRibbonUI
 
                     Vector3d offset = new Vector3d(0, 0, 0);
                     ResizeOption option = EditCanvasUIControls.m_data.m_reziseOption;
-                    if (ResizeOption.Direction_All == option)
+                    if (ResizeOption.Direction_Center == option)
                     {
                         offset -= v1;
                         offset -= v2;

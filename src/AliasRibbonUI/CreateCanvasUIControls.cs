@@ -198,9 +198,9 @@ namespace AliasRibbonUI
             // stored unit. For example, 10 inches on a millimeter canvas becomes 254; when both
             // units match, the factor stays 1.
             if ("inch" == str && ResizeUnit.UnitMillimeters == m_data.m_unit) dCof = 25.4;
-            else if ("mm" == str && ResizeUnit.UnitInches == m_data.m_unit) dCof = 0.03937007874015748;
+            else if ("mm" == str && ResizeUnit.UnitInchs == m_data.m_unit) dCof = 0.03937007874015748;
             else if ("cm" == str && ResizeUnit.UnitMillimeters == m_data.m_unit) dCof = 10.0;
-            else if ("cm" == str && ResizeUnit.UnitInches == m_data.m_unit) dCof = 0.39370078740157477;
+            else if ("cm" == str && ResizeUnit.UnitInchs == m_data.m_unit) dCof = 0.39370078740157477;
             m_data.m_paperSizeX = m_VSCTextBoxPaperSizeX.TextBoxValue * dCof;
             m_data.m_paperSizeY = m_VSCTextBoxPaperSizeY.TextBoxValue * dCof;
 

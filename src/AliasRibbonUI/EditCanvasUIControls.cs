@@ -10,7 +10,6 @@ using Autodesk.AutoCAD.Geometry;
 using AliasUnderlayRibbonUI;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Ribbon;
-using RibbonEventHandlers = Autodesk.AutoCAD.Ribbon.RibbonEventHandlers;
 using Autodesk.AutoCAD.Windows.Data;
 namespace AliasRibbonUI
 {
@@ -97,7 +96,7 @@ namespace AliasRibbonUI
                         //send it to modeler lua interface.
                         GARNONORAliasRibbonInterop.SendSelectedObjectID(objId);
                         //send it to ribbonUI.dll
-                        RibbonUIHelper.SetSelectedObjedtId(m_SelectedObjectId.OldIdPtr.ToInt64());
+                        AliasUnderlayRibbonUI.RibbonUIHelper.SetSelectedObjedtId(m_SelectedObjectId.OldIdPtr.ToInt64());
                         AliasResizeUIProcessor.Callregen();
                     }
                 }

@@ -9,35 +9,25 @@ using System.Windows.Controls;
 
 
 using AliasRibbonUI;
-using AcadAliasApp;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.ApplicationServices;
-using Autodesk.AutoCAD.Customization;
-using Autodesk.AutoCAD.Colors;
-using Autodesk.AutoCAD.UI;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
-using Autodesk.AutoCAD.Internal;
 
 
-using Autodesk.AutoCAD.Windows.ToolPalette;
 using Autodesk.AutoCAD.Windows;
 using Autodesk.AutoCAD.Windows.Data;
-using Autodesk.AutoCAD.SelectionSets;
 
-using Autodesk.AutoCAD.Runtime.SharedAdapters;
 using System.Windows.Markup;
 
 using System.Windows.Forms;
-using Autodesk.Internal.AEC;
 using System.Windows.Forms.Integration;
 using System.Windows.Threading;
 using Microsoft.Win32;
 using Autodesk.AutoCAD.Ribbon;
 using AliasUnderlayRibbonUI;
 using System.Net.NetworkInformation;
-using Autodesk.AutoCAD.GraphicsInterface;
 using VerticalSliderCtrl;
 
 

@@ -5,11 +5,9 @@ using AliasRibbonUI.EditCanvas;
 using Autodesk.Windows;
 using Autodesk.AutoCAD.Windows;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.Internal;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Ribbon;
 using AliasUnderlayRibbonUI;
-using RibbonEventHandlers = Autodesk.AutoCAD.Ribbon.RibbonEventHandlers;
 
 namespace AliasRibbonUI.CreateCanvas
 {

@@ -3,12 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Autodesk.Windows;
 using VerticalSliderCtrl;
-using Autodesk.Windows.ToolPalette;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.ApplicationServices;
-using Autodesk.AutoCAD.Internal;
-using Autodesk.AutoCAD.GraphicsInterface;
 using Autodesk.AutoCAD.Runtime;
 
 namespace AliasRibbonUI.EditCanvas
