@@ -16,8 +16,7 @@ public class EditCanvasUIControls
     private static bool m_isUpdataUI = false;
 
     /// <summary>
-    /// True only when every control _upDateUI touches has registered; several of those controls are
-    /// not checked here.
+    /// True only when every control _upDateUI touches has registered.
     /// </summary>
     private static bool _isUIFinishedInit()
     {
@@ -36,7 +35,9 @@ public class EditCanvasUIControls
             (null == m_EditCanvasVectorControl) ||
             (null == m_EditCanvasVectorOption) ||
             (null == m_EditCanvasPaintControl) ||
-            (null == m_EditCanvasPaintOption))
+            (null == m_EditCanvasPaintOption) ||
+            (null == m_EditCanvasCheckBoxUpdateActiveLayer) ||
+            (null == m_EditCanvasTransparenceCheckBox))
         {
             return false;
         }

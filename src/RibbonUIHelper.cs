@@ -183,6 +183,7 @@ public class RibbonUIHelper
                 }
                 else
                 {
+                    AliasRibbonUI.DataCenter.id = ObjectId.Null;
                     bRes = false;
                 }
             }

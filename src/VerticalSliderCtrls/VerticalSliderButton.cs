@@ -50,10 +50,9 @@ namespace VerticalSliderCtrls
             VerticalSliderTextBox verticalSliderTextBox = (VerticalSliderTextBox)FindName("verticalSliderTextBox");
             VerticalSliderButton verticalSliderButton = (VerticalSliderButton)FindName("verticalSliderButton");
 
-            // Maps the value range onto a 100-pixel track. This line uses only MaxValue, so it
-            // matches the drag mapping only when MinValue is 0; for Max 100 the ratio is 1 pixel
-            // per unit.
-            double ratio = 100 / dataInfo.MaxValue;
+            // Maps the value range onto a 100-pixel track, as OnMouseMove does; for Min 0 and
+            // Max 100 the ratio is 1 pixel per unit.
+            double ratio = 100 / (dataInfo.MaxValue - dataInfo.MinValue);
             m_Point = e.MouseDevice.GetPosition(this);
 
             popup.HorizontalOffset = verticalSliderTextBox.Margin.Left + verticalSliderTextBox.Width + verticalSliderTextBox.Margin.Right + verticalSliderButton.Margin.Left;

@@ -89,9 +89,7 @@ namespace AliasRibbonUI.EditCanvas
                     EditCanvasUIControls.m_dAspectRation = (EditCanvasUIControls.m_VSCTextBoxPaperSizeY.TextBoxValue / EditCanvasUIControls.m_VSCTextBoxPaperSizeX.TextBoxValue);
                 }
 
-                // Checks CreateCanvasUIControls.m_UIPerData, but writes to
-                // EditCanvasUIControls.m_UIPerData.
-                if (null != CreateCanvasUIControls.m_UIPerData)
+                if (null != EditCanvasUIControls.m_UIPerData)
                 {
                     EditCanvasUIControls.m_UIPerData.m_isLockAspectRatio = EditCanvasUIControls.m_data.m_isLockAspectRatio;
                 }
