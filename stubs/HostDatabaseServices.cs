@@ -126,7 +126,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId ImageDefId { get; set; }
     }
 
-    public enum Unit { None, Millimeter, Centimeter, Inch }
+    public enum Unit { None, Millimeter, Inch }
 
     public class RasterImageDef : DBObject
     {
@@ -188,13 +188,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public class Overrule : RXObject
     {
-        public static readonly List<KeyValuePair<RXClass, Overrule>> Added = new List<KeyValuePair<RXClass, Overrule>>();
         public static bool Overruling { get; set; }
 
-        public static void AddOverrule(RXClass targetClass, Overrule overrule, bool addAtLast)
-        {
-            Added.Add(new KeyValuePair<RXClass, Overrule>(targetClass, overrule));
-        }
+        /// <summary>The host calls an added overrule on that class's grip drags; no drag runs here.</summary>
+        public static void AddOverrule(RXClass targetClass, Overrule overrule, bool addAtLast) { }
 
         public void SetNoFilter() { }
     }

@@ -8,7 +8,7 @@ namespace AliasUnderlayRibbonUI
     {
         /// <summary>The id of the object selected in the edit-image tab, as this module was told.</summary>
         public static long SelectedObjectId { get; private set; }
-        /// <summary>The id of an object that this module handles itself (its own layer group).</summary>
+        /// <summary>An object id that this module holds; the resize tab is not shown for that object.</summary>
         public static long ObjectIdWithoutRLG { get; set; }
         public static bool UpdateVectorMerge { get; set; }
         public static int SelectedGripPointId { get; set; }
