@@ -57,6 +57,7 @@ public class DataPersistence
         // GetBuffer returns the whole internal buffer, which can be longer than the serialized
         // data; Restore copes because deserialization stops at the end of the object graph.
         myKey.SetValue(m_ValueKey, memStream.GetBuffer(), RegistryValueKind.Binary);
+        myKey.Close();
 
         return true;
     }
@@ -75,6 +76,7 @@ public class DataPersistence
         }
 
         Object serializedObj = myKey.GetValue(m_ValueKey);
+        myKey.Close();
         if (null == serializedObj)
         {
             return null;

@@ -55,124 +55,132 @@ public class EditCanvasUIControls
             return;
         }
         m_isUpdataUI = true;
-
-        // On first use, the settings start from the canvas's original vector merge state.
-        if (m_UIPerData == null)
+        try
         {
-            m_UIPerData = new UIPerData();
-            m_UIPerData.m_isVectorUnderlayMerge = m_OriginalVectorUnderyMerged;
-        }
-
-        m_data.m_isLockAspectRatio = m_UIPerData.m_isLockAspectRatio;
-        m_data.m_isPaintUnderlayMerge = m_UIPerData.m_isPaintUnderlayMerge;
-        m_data.m_isPaintUnderlayOn = m_UIPerData.m_isPaintUnderlayOn;
-        m_data.m_isVectorUnderlayMerge = m_UIPerData.m_isVectorUnderlayMerge;
-        m_data.m_isVectorUnderlayOn = m_UIPerData.m_isVectorUnderlayOn;
-        m_data.m_isVectorUnderlayHiddenLineOn = m_UIPerData.m_isVectorUnderlayHLOn;
-
-        // A zero paper width would divide by zero, so DPI is left unchanged then. In millimeters,
-        // 2540 px over 254 mm gives 10 * 25.4 = 254 DPI.
-        if (0.0 != m_data.m_paperSizeX)
-        {
-            double dpi = 0.0;
-            if (ResizeUnit.UnitMillimeters == m_data.m_unit)
+            // On first use, the settings start from the canvas's original vector merge state.
+            if (m_UIPerData == null)
             {
-                dpi = (m_data.m_pixelSizeX / m_data.m_paperSizeX) * 25.4;
+                m_UIPerData = new UIPerData();
+                m_UIPerData.m_isVectorUnderlayMerge = m_OriginalVectorUnderyMerged;
+            }
+
+            m_data.m_isLockAspectRatio = m_UIPerData.m_isLockAspectRatio;
+            m_data.m_isPaintUnderlayMerge = m_UIPerData.m_isPaintUnderlayMerge;
+            m_data.m_isPaintUnderlayOn = m_UIPerData.m_isPaintUnderlayOn;
+            m_data.m_isVectorUnderlayMerge = m_UIPerData.m_isVectorUnderlayMerge;
+            m_data.m_isVectorUnderlayOn = m_UIPerData.m_isVectorUnderlayOn;
+            m_data.m_isVectorUnderlayHiddenLineOn = m_UIPerData.m_isVectorUnderlayHLOn;
+
+            // A zero paper width would divide by zero, so DPI is left unchanged then. In millimeters,
+            // 2540 px over 254 mm gives 10 * 25.4 = 254 DPI.
+            if (0.0 != m_data.m_paperSizeX)
+            {
+                double dpi = 0.0;
+                if (ResizeUnit.UnitMillimeters == m_data.m_unit)
+                {
+                    dpi = (m_data.m_pixelSizeX / m_data.m_paperSizeX) * 25.4;
+                }
+                else
+                {
+                    dpi = m_data.m_pixelSizeX / m_data.m_paperSizeX;
+                }
+
+                m_VSCTextBoxDPI.CurrentValue = dpi;
+            }
+
+            double dImageSize = m_data.m_pixelSizeX * m_data.m_pixelSizeY;
+            // Below one million pixels the size is shown in thousands: 800 x 600 shows 480.0K, and
+            // 2000 x 1000 shows 2.0M.
+            if (1000000.0 > dImageSize)
+            {
+                m_textBoxImageSize.Text = (dImageSize/1000.0).ToString("F01") + "K";
             }
             else
             {
-                dpi = m_data.m_pixelSizeX / m_data.m_paperSizeX;
+                m_textBoxImageSize.Text = (dImageSize/1000000.0).ToString("F01") + "M";
             }
 
-            m_VSCTextBoxDPI.CurrentValue = dpi;
-        }
+            if (m_data.m_isLockAspectRatio)
+            {
+                m_EditCanvasAspectRation.SelectedIndex = 1;
+                // The locked ratio is height over width, such as 11 / 8.5, which is about 1.294. A
+                // zero paper width keeps the last ratio.
+                if (0.0 != m_data.m_paperSizeX)
+                {
+                    m_dAspectRation = m_data.m_paperSizeY / m_data.m_paperSizeX;
+                }
+            }
+            else
+            {
+                m_EditCanvasAspectRation.SelectedIndex = 0;
+            }
 
-        double dImageSize = m_data.m_pixelSizeX * m_data.m_pixelSizeY;
-        // Below one million pixels the size is shown in thousands: 800 x 600 shows 480.0K, and
-        // 2000 x 1000 shows 2.0M.
-        if (1000000.0 > dImageSize)
-        {
-            m_textBoxImageSize.Text = (dImageSize/1000.0).ToString("F01") + "K";
-        }
-        else
-        {
-            m_textBoxImageSize.Text = (dImageSize/1000000.0).ToString("F01") + "M";
-        }
+            if (ResizeUnit.UnitMillimeters == m_data.m_unit)
+            {
+                m_EditCanvasUnitComboBox.SelectedIndex = 1;
+            }
+            else
+            {
+                m_EditCanvasUnitComboBox.SelectedIndex = 0;
+            }
 
-        if (m_data.m_isLockAspectRatio)
-        {
-            m_EditCanvasAspectRation.SelectedIndex = 1;
-            // The locked ratio is height over width, such as 11 / 8.5, which is about 1.294.
-            m_dAspectRation = m_data.m_paperSizeY / m_data.m_paperSizeX;
-        }
-        else
-        {
-            m_EditCanvasAspectRation.SelectedIndex = 0;
-        }
+            if (m_data.m_isVectorUnderlayOn)
+            {
+                m_EditCanvasVectorControl.SelectedIndex = 0;
+            }
+            else
+            {
+                m_EditCanvasVectorControl.SelectedIndex = 1;
+                // With the vector underlay off, its option control and the active-layer box are
+                // disabled.
+                m_EditCanvasVectorOption.IsEnabled = false;
+                m_EditCanvasCheckBoxUpdateActiveLayer.IsEnabled = false;
+            }
 
-        if (ResizeUnit.UnitMillimeters == m_data.m_unit)
-        {
-            m_EditCanvasUnitComboBox.SelectedIndex = 1;
-        }
-        else
-        {
-            m_EditCanvasUnitComboBox.SelectedIndex = 0;
-        }
+            if (m_data.m_isVectorUnderlayMerge)
+            {
+                m_EditCanvasVectorOption.SelectedIndex = 1;
+                m_EditCanvasCheckBoxUpdateActiveLayer.IsEnabled = false;
+            }
+            else
+            {
+                m_EditCanvasVectorOption.SelectedIndex = 0;
+            }
 
-        if (m_data.m_isVectorUnderlayOn)
-        {
-            m_EditCanvasVectorControl.SelectedIndex = 0;
-        }
-        else
-        {
-            m_EditCanvasVectorControl.SelectedIndex = 1;
-            // With the vector underlay off, its option control and the active-layer box are
-            // disabled.
-            m_EditCanvasVectorOption.IsEnabled = false;
-            m_EditCanvasCheckBoxUpdateActiveLayer.IsEnabled = false;
-        }
+            if (m_data.m_isPaintUnderlayOn)
+            {
+                m_EditCanvasPaintControl.SelectedIndex = 0;
+            }
+            else
+            {
+                m_EditCanvasPaintControl.SelectedIndex = 1;
+            }
 
-        if (m_data.m_isVectorUnderlayMerge)
-        {
-            m_EditCanvasVectorOption.SelectedIndex = 1;
-            m_EditCanvasCheckBoxUpdateActiveLayer.IsEnabled = false;
-        }
-        else
-        {
-            m_EditCanvasVectorOption.SelectedIndex = 0;
-        }
+            if (m_data.m_isPaintUnderlayMerge)
+            {
+                m_EditCanvasPaintOption.SelectedIndex = 1;
+            }
+            else
+            {
+                m_EditCanvasPaintOption.SelectedIndex = 0;
+            }
 
-        if (m_data.m_isPaintUnderlayOn)
-        {
-            m_EditCanvasPaintControl.SelectedIndex = 0;
+            m_EditCanvasTransparenceCheckBox.IsChecked = m_data.m_isBackgroundlayerTransparence;
+
+            m_VSCTextBoxPixelSizeX.CurrentValue = m_data.m_pixelSizeX;
+            m_VSCTextBoxPixelSizeY.CurrentValue = m_data.m_pixelSizeY;
+
+            m_VSCTextBoxPaperSizeX.CurrentValue = m_data.m_paperSizeX;
+            m_VSCTextBoxPaperSizeY.CurrentValue = m_data.m_paperSizeY;
+
+            // InitMode runs last so the mode can override the aspect-lock index and the enabled states
+            // set above.
+            InitMode();
         }
-        else
+        finally
         {
-            m_EditCanvasPaintControl.SelectedIndex = 1;
+            m_isUpdataUI = false;
         }
-
-        if (m_data.m_isPaintUnderlayMerge)
-        {
-            m_EditCanvasPaintOption.SelectedIndex = 1;
-        }
-        else
-        {
-            m_EditCanvasPaintOption.SelectedIndex = 0;
-        }
-
-        m_EditCanvasTransparenceCheckBox.IsChecked = m_data.m_isBackgroundlayerTransparence;
-
-        m_VSCTextBoxPixelSizeX.CurrentValue = m_data.m_pixelSizeX;
-        m_VSCTextBoxPixelSizeY.CurrentValue = m_data.m_pixelSizeY;
-
-        m_VSCTextBoxPaperSizeX.CurrentValue = m_data.m_paperSizeX;
-        m_VSCTextBoxPaperSizeY.CurrentValue = m_data.m_paperSizeY;
-
-        // InitMode runs last so the mode can override the aspect-lock index and the enabled states
-        // set above.
-        InitMode();
-        // If any step above throws, the flag stays set and later refreshes are skipped.
-        m_isUpdataUI = false;
     }
 
     /// <summary>

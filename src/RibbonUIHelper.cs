@@ -603,6 +603,7 @@ public class RibbonUIHelper
         if (null != h_key)
         {
             string strAliasHelp = (string)h_key.GetValue("AppLocation");
+            h_key.Close();
             if (strAliasHelp != null && strAliasHelp.EndsWith("\\") == false)
             {
                 strAliasHelp += "\\";

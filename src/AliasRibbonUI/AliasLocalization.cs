@@ -61,6 +61,7 @@ namespace AliasRibbonUI
                 if(regdisp != null)
                 {
                     strPathName = (String)regdisp.GetValue("AppLocation");
+                    regdisp.Close();
                     if (strPathName != null)
                     {
                         if (!strPathName.EndsWith("\\"))

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
@@ -112,7 +113,7 @@ namespace AliasRibbonUI
 
                 double y1 = factor * DataCenter.m_paperSizeY;
 
-                string strY1 = y1.ToString("F" + EditCanvasUIControls.m_VSCTextBoxPaperSizeX.Precision);
+                string strY1 = y1.ToString("F" + EditCanvasUIControls.m_VSCTextBoxPaperSizeY.Precision);
                 string strY2 = dPaperSizeY.ToString("F" + EditCanvasUIControls.m_VSCTextBoxPaperSizeY.Precision);
 
                 // A change counts only if the pixel size or the rounded paper size moved by 0.005
@@ -254,19 +255,20 @@ namespace AliasRibbonUI
                 SendStringToExecute(((int)EditCanvasUIControls.m_data.m_reziseOption).ToString());
 
                 double dLocalPixelSizeX = EditCanvasUIControls.m_VSCTextBoxPixelSizeX.TextBoxValue;
-                SendStringToExecute(dLocalPixelSizeX.ToString());
+                SendStringToExecute(dLocalPixelSizeX.ToString(CultureInfo.InvariantCulture));
 
                 double dLocalPixelSizeY = EditCanvasUIControls.m_VSCTextBoxPixelSizeY.TextBoxValue;
-                SendStringToExecute(dLocalPixelSizeY.ToString());
+                SendStringToExecute(dLocalPixelSizeY.ToString(CultureInfo.InvariantCulture));
 
                 double unitFactor = GetConvertToDataFactor();
 
-                // Paper sizes are converted to drawing units before they are sent.
+                // Paper sizes are converted to drawing units before they are sent. Numbers are sent
+                // with a period as the decimal separator, whatever the user's culture.
                 double dLocalPaperSizeX = EditCanvasUIControls.m_VSCTextBoxPaperSizeX.TextBoxValue * unitFactor;
-                SendStringToExecute(dLocalPaperSizeX.ToString());
+                SendStringToExecute(dLocalPaperSizeX.ToString(CultureInfo.InvariantCulture));
 
                 double dLocalPaperSizeY = EditCanvasUIControls.m_VSCTextBoxPaperSizeY.TextBoxValue * unitFactor;
-                SendStringToExecute(dLocalPaperSizeY.ToString());
+                SendStringToExecute(dLocalPaperSizeY.ToString(CultureInfo.InvariantCulture));
 
                 // anyway, we need to update ribbonui, since ribbon ui send command is async, and image modified is in document lock event
                 DataCenter.m_pixelSizeX = EditCanvasUIControls.m_VSCTextBoxPixelSizeX.TextBoxValue;

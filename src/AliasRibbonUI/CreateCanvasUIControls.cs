@@ -13,7 +13,7 @@ namespace AliasRibbonUI
     public class CreateCanvasUIControls
     {
         public static double m_dAspectRation = 1.0;
-        public static ResizeData m_data = null;
+        public static ResizeData m_data = new ResizeData();
         public static ObjectId m_SelectedObjectId = ObjectId.Null;
         public static UIPerData m_UIPerData = null;
         public static string m_StrRegKey = "CCUIData";
@@ -57,6 +57,8 @@ namespace AliasRibbonUI
             if (null == m_CreateCanvasVectorOption) return false;
             if (null == m_CreateCanvasPaintControl) return false;
             if (null == m_CreateCanvasPaintOption) return false;
+            if (null == m_CreateCanvasVectorHiddenLine) return false;
+            if (null == m_CreateCanvasTransparenceCheckBox) return false;
             if (null == m_CreateCanvasAccept) return false;
             if (null == m_CreateCanvasCancel) return false;
             return true;
@@ -71,61 +73,71 @@ namespace AliasRibbonUI
         {
             if (m_isUpdataUI) return;
             m_isUpdataUI = true;
-            if (null == m_UIPerData) m_UIPerData = new UIPerData();
-            m_data.m_isLockAspectRatio = m_UIPerData.m_isLockAspectRatio;
-            m_data.m_isPaintUnderlayMerge = m_UIPerData.m_isPaintUnderlayMerge;
-            m_data.m_isPaintUnderlayOn = m_UIPerData.m_isPaintUnderlayOn;
-            m_data.m_isVectorUnderlayMerge = m_UIPerData.m_isVectorUnderlayMerge;
-            m_data.m_isVectorUnderlayOn = m_UIPerData.m_isVectorUnderlayOn;
-            m_data.m_isVectorUnderlayHiddenLineOn = m_UIPerData.m_isVectorUnderlayHLOn;
-            // DPI is pixels per paper unit; in millimeters it is scaled to inches, so 2000 px over
-            // 254 mm gives 2000 / 254 * 25.4 = 200. A zero paper width skips this step to avoid a
-            // division by zero.
-            if(0.0 != m_data.m_paperSizeX)
+            try
             {
-                double dpi = 0.0;
-                if (ResizeUnit.UnitMillimeters == m_data.m_unit) dpi = m_data.m_pixelSizeX / m_data.m_paperSizeX * 25.4;
-                else dpi = m_data.m_pixelSizeX / m_data.m_paperSizeX;
-                m_VSCTextBoxDPI.CurrentValue = dpi;
-            }
-            double dPixleSize = m_data.m_pixelSizeX * m_data.m_pixelSizeY;
-            // Below one million pixels the size is shown in thousands, otherwise in millions; 1920
-            // x 1080 = 2,073,600 shows as "2.1M".
-            if(1000000.0 > dPixleSize)
-            {
-                m_textBoxImageSize.Text = (dPixleSize / 1000.0).ToString("F01") + "K";
-            }
-            else
-            {
-                m_textBoxImageSize.Text = (dPixleSize / 1000000.0).ToString("F01") + "M";
-            }
+                if (null == m_UIPerData) m_UIPerData = new UIPerData();
+                m_data.m_isLockAspectRatio = m_UIPerData.m_isLockAspectRatio;
+                m_data.m_isPaintUnderlayMerge = m_UIPerData.m_isPaintUnderlayMerge;
+                m_data.m_isPaintUnderlayOn = m_UIPerData.m_isPaintUnderlayOn;
+                m_data.m_isVectorUnderlayMerge = m_UIPerData.m_isVectorUnderlayMerge;
+                m_data.m_isVectorUnderlayOn = m_UIPerData.m_isVectorUnderlayOn;
+                m_data.m_isVectorUnderlayHiddenLineOn = m_UIPerData.m_isVectorUnderlayHLOn;
+                // DPI is pixels per paper unit; in millimeters it is scaled to inches, so 2000 px over
+                // 254 mm gives 2000 / 254 * 25.4 = 200. A zero paper width skips this step to avoid a
+                // division by zero.
+                if(0.0 != m_data.m_paperSizeX)
+                {
+                    double dpi = 0.0;
+                    if (ResizeUnit.UnitMillimeters == m_data.m_unit) dpi = m_data.m_pixelSizeX / m_data.m_paperSizeX * 25.4;
+                    else dpi = m_data.m_pixelSizeX / m_data.m_paperSizeX;
+                    m_VSCTextBoxDPI.CurrentValue = dpi;
+                }
+                double dPixleSize = m_data.m_pixelSizeX * m_data.m_pixelSizeY;
+                // Below one million pixels the size is shown in thousands, otherwise in millions; 1920
+                // x 1080 = 2,073,600 shows as "2.1M".
+                if(1000000.0 > dPixleSize)
+                {
+                    m_textBoxImageSize.Text = (dPixleSize / 1000.0).ToString("F01") + "K";
+                }
+                else
+                {
+                    m_textBoxImageSize.Text = (dPixleSize / 1000000.0).ToString("F01") + "M";
+                }
 
-            if (m_data.m_isLockAspectRatio)
-            {
-                m_CreateCanvasAspectRation.SelectedIndex = 1;
-                // The ratio is kept as height over width, so the paper size Y handler can multiply
-                // by it and the X handler can divide by it.
-                m_dAspectRation = m_data.m_paperSizeY / m_data.m_paperSizeX;
+                if (m_data.m_isLockAspectRatio)
+                {
+                    m_CreateCanvasAspectRation.SelectedIndex = 1;
+                    // The ratio is kept as height over width, so the paper size Y handler can multiply
+                    // by it and the X handler can divide by it. A zero paper width keeps the last ratio.
+                    if (0.0 != m_data.m_paperSizeX) m_dAspectRation = m_data.m_paperSizeY / m_data.m_paperSizeX;
+                }
+                else m_CreateCanvasAspectRation.SelectedIndex = 0;
+                // Index 1 is millimeters; every other unit shows as index 0.
+                if (ResizeUnit.UnitMillimeters == m_data.m_unit) m_CreateCanvasUnitComboBox.SelectedIndex = 1;
+                else m_CreateCanvasUnitComboBox.SelectedIndex = 0;
+
+                if (m_data.m_isVectorUnderlayOn) m_CreateCanvasVectorControl.SelectedIndex = 0;
+                else m_CreateCanvasVectorControl.SelectedIndex = 1;
+                if (m_data.m_isVectorUnderlayMerge) m_CreateCanvasVectorOption.SelectedIndex = 1;
+                else m_CreateCanvasVectorOption.SelectedIndex = 0;
+                if (m_data.m_isPaintUnderlayOn) m_CreateCanvasPaintControl.SelectedIndex = 0;
+                else m_CreateCanvasPaintControl.SelectedIndex = 1;
+                if (m_data.m_isPaintUnderlayMerge) m_CreateCanvasPaintOption.SelectedIndex = 1;
+                else m_CreateCanvasPaintOption.SelectedIndex = 0;
+                // Index 0 is hidden lines on.
+                if (m_data.m_isVectorUnderlayHiddenLineOn) m_CreateCanvasVectorHiddenLine.SelectedIndex = 0;
+                else m_CreateCanvasVectorHiddenLine.SelectedIndex = 1;
+                m_CreateCanvasTransparenceCheckBox.IsChecked = m_data.m_isBackgroundlayerTransparence;
+
+                m_VSCTextBoxPixelSizeX.CurrentValue = m_data.m_pixelSizeX;
+                m_VSCTextBoxPixelSizeY.CurrentValue = m_data.m_pixelSizeY;
+                m_VSCTextBoxPaperSizeX.CurrentValue = m_data.m_paperSizeX;
+                m_VSCTextBoxPaperSizeY.CurrentValue = m_data.m_paperSizeY;
             }
-            else m_CreateCanvasAspectRation.SelectedIndex = 0;
-            // Index 1 is millimeters; every other unit shows as index 0.
-            if (ResizeUnit.UnitMillimeters == m_data.m_unit) m_CreateCanvasUnitComboBox.SelectedIndex = 1;
-            else m_CreateCanvasUnitComboBox.SelectedIndex = 0;
-
-            if (m_data.m_isVectorUnderlayOn) m_CreateCanvasVectorControl.SelectedIndex = 0;
-            else m_CreateCanvasVectorControl.SelectedIndex = 1;
-            if (m_data.m_isVectorUnderlayMerge) m_CreateCanvasVectorOption.SelectedIndex = 1;
-            else m_CreateCanvasVectorOption.SelectedIndex = 0;
-            if (m_data.m_isPaintUnderlayOn) m_CreateCanvasPaintControl.SelectedIndex = 0;
-            else m_CreateCanvasPaintControl.SelectedIndex = 1;
-            if (m_data.m_isPaintUnderlayMerge) m_CreateCanvasPaintOption.SelectedIndex = 1;
-            else m_CreateCanvasPaintOption.SelectedIndex = 0;
-
-            m_VSCTextBoxPixelSizeX.CurrentValue = m_data.m_pixelSizeX;
-            m_VSCTextBoxPixelSizeY.CurrentValue = m_data.m_pixelSizeY;
-            m_VSCTextBoxPaperSizeX.CurrentValue = m_data.m_paperSizeX;
-            m_VSCTextBoxPaperSizeY.CurrentValue = m_data.m_paperSizeY;
-            m_isUpdataUI = false;
+            finally
+            {
+                m_isUpdataUI = false;
+            }
         }
 
         /// <summary>

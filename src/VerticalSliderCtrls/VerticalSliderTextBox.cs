@@ -29,6 +29,7 @@ namespace VerticalSliderCtrls
         /// <param name="e"></param>
         protected override void OnTextChanged(TextChangedEventArgs e)
         {
+            base.OnTextChanged(e);
             VerticalSliderButton verticalSliderButton = (VerticalSliderButton)this.FindName("verticalSliderButton");
             if (null == verticalSliderButton)
             {

@@ -40,8 +40,8 @@ namespace XAMLConverters
         #endregion
 
         /// <summary>
-        /// Reformats any value with parameter as a numeric format string. The parameter must not be
-        /// null.
+        /// Reformats a numeric value with parameter as a numeric format string. The parameter must
+        /// not be null.
         /// </summary>
         private object Format(object value, object param)
         {
@@ -54,8 +54,7 @@ namespace XAMLConverters
             double dVar = 0;
             try
             {
-                // Text that does not parse becomes 0 formatted with the parameter, not the
-                // original text.
+                // Text that does not parse is kept as it is.
                 if (double.TryParse(str, out dVar))
                 {
                     // TryParse and ToString here use the current culture; the culture argument
@@ -67,7 +66,7 @@ namespace XAMLConverters
             { 
             }
 
-            return dVar.ToString(param.ToString());
+            return value;
         }
     }
 }

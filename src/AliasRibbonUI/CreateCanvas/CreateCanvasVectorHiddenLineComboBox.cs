@@ -29,6 +29,7 @@ namespace AliasRibbonUI.CreateCanvas
 
                 ComboBoxItem item = (ComboBoxItem)base.Items[0];
                 strTemp = AliasLocalization.GetString(item.Name);
+                item.Content = strTemp;
 
                 Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
 

@@ -141,7 +141,7 @@ namespace AliasRibbonUI.EditCanvas
             if (2 == Items.Count)
             {
                 ComboBoxItem item = (ComboBoxItem)Items[0];
-                AliasLocalization.GetString(item.Name);
+                item.Content = AliasLocalization.GetString(item.Name);
                 Autodesk.AutoCAD.ApplicationServices.Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
                 if (null != doc)
                 {
