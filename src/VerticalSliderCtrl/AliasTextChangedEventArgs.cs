@@ -19,4 +19,6 @@ namespace VerticalSliderCtrl
         public double m_dOldValue;
         public double m_dNewValue;
     };
+
+    public delegate void AliasTextChangedEventHandler(object sender, AliasTextChangedEventArgs e);
 }

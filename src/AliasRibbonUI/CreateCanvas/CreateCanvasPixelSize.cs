@@ -377,12 +377,3 @@ namespace AliasRibbonUI.CreateCanvas
 
 
 }
-
-
-
-
-
-namespace VerticalSliderCtrl
-{
-    public delegate void AliasTextChangedEventHandler(object sender, AliasTextChangedEventArgs e);
-}
