@@ -19,8 +19,8 @@ public class CreateCanvasRibbonUI
         {
             if (1 == select.Count)
             {
-                string name01 = select[0].ObjectId.ObjectClass.Name.ToString();
-                if ("GARNONORAliasIllustrationEditor" == name01)
+                string strObjectClassName = select[0].ObjectId.ObjectClass.Name.ToString();
+                if ("GARNONORAliasIllustrationEditor" == strObjectClassName)
                 {
                     // select ,highlight create canvas tab.
                     bIsShow = true;

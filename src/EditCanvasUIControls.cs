@@ -368,24 +368,24 @@ public class EditCanvasUIControls
             RibbonTab tab = rbn.FindTab("ALIAS_CONCEPT.RBNU_0786");
             if (tab != null && tab.Panels.Count != 0)
             {
-                RibbonPanel panel = tab.FindPanel("RBNU_0787");
-                RibbonPanel panel1 = tab.FindPanel("RBNU_1431");
-                RibbonPanel panel2 = tab.FindPanel("RBNU_1435");
-                RibbonPanel panel3 = tab.FindPanel("RBNU_1439");
-                RibbonPanel panel4 = tab.FindPanel("RBNU_1443");
-                RibbonPanel panel5 = tab.FindPanel("RBNU_1454");
-                RibbonPanel panel6 = tab.FindPanel("RBNU_1458");
-                RibbonPanel panel7 = tab.FindPanel("RBNU_1462");
-                RibbonPanel panel8 = tab.FindPanel("RBNU_1022");
-                panel.IsVisible = true;
-                panel1.IsVisible = false;
-                panel2.IsVisible = false;
-                panel3.IsVisible = false;
-                panel4.IsVisible = false;
-                panel5.IsVisible = false;
-                panel6.IsVisible = false;
-                panel7.IsVisible = false;
-                panel8.IsVisible = false;
+                RibbonPanel PanelResizeButton = tab.FindPanel("RBNU_0787");
+                RibbonPanel PanelRotateGroup = tab.FindPanel("RBNU_1431");
+                RibbonPanel PanelMirrorGroup = tab.FindPanel("RBNU_1435");
+                RibbonPanel PanelCoordinatesAlignGroup = tab.FindPanel("RBNU_1439");
+                RibbonPanel PanelQuickActionsGroup = tab.FindPanel("RBNU_1443");
+                RibbonPanel PanelBackgroundModeGroup = tab.FindPanel("RBNU_1454");
+                RibbonPanel PanelOKandCancelButtonGroup = tab.FindPanel("RBNU_1458");
+                RibbonPanel PanelHelpGroup = tab.FindPanel("RBNU_1462");
+                RibbonPanel PanelResizeImageGroup = tab.FindPanel("RBNU_1022");
+                PanelResizeButton.IsVisible = true;
+                PanelRotateGroup.IsVisible = false;
+                PanelMirrorGroup.IsVisible = false;
+                PanelCoordinatesAlignGroup.IsVisible = false;
+                PanelQuickActionsGroup.IsVisible = false;
+                PanelBackgroundModeGroup.IsVisible = false;
+                PanelOKandCancelButtonGroup.IsVisible = false;
+                PanelHelpGroup.IsVisible = false;
+                PanelResizeImageGroup.IsVisible = false;
             }
         }
     }

@@ -208,12 +208,12 @@ public class RibbonUIHelper
                     // the catch returns false.
                     RibbonPanel PanelResizeButton = DesktopTab.FindPanel("RBNU_0787");
 
-                    RibbonPanel PanelRoateGroup = DesktopTab.FindPanel("RBNU_1431");
+                    RibbonPanel PanelRotateGroup = DesktopTab.FindPanel("RBNU_1431");
                     RibbonPanel PanelMirrorGroup = DesktopTab.FindPanel("RBNU_1435");
                     RibbonPanel PanelCoordinatesAlignGroup = DesktopTab.FindPanel("RBNU_1439");
                     RibbonPanel PanelQuickActionsGroup = DesktopTab.FindPanel("RBNU_1443");
                     RibbonPanel PanelBackgroundModeGroup = DesktopTab.FindPanel("RBNU_1454");
-                    RibbonPanel PanelOKandCANCELbuttoGroup = DesktopTab.FindPanel("RBNU_1458");
+                    RibbonPanel PanelOKandCancelButtonGroup = DesktopTab.FindPanel("RBNU_1458");
                     RibbonPanel PanelHelpGroup = DesktopTab.FindPanel("RBNU_1462");
                     RibbonPanel PanelResizeImageGroup = DesktopTab.FindPanel("RBNU_1022"); // editImageTab resize all
 
@@ -223,12 +223,12 @@ public class RibbonUIHelper
                     {
                         PanelResizeButton.IsVisible = false;
 
-                        PanelRoateGroup.IsVisible = true;
+                        PanelRotateGroup.IsVisible = true;
                         PanelMirrorGroup.IsVisible = true;
                         PanelCoordinatesAlignGroup.IsVisible = true;
                         PanelQuickActionsGroup.IsVisible = true;
                         PanelBackgroundModeGroup.IsVisible = true;
-                        PanelOKandCANCELbuttoGroup.IsVisible = true;
+                        PanelOKandCancelButtonGroup.IsVisible = true;
                         PanelHelpGroup.IsVisible = true;
                         PanelResizeImageGroup.IsVisible = true;
 
@@ -248,12 +248,12 @@ public class RibbonUIHelper
                     {
                         PanelResizeButton.IsVisible = true;
 
-                        PanelRoateGroup.IsVisible = false;
+                        PanelRotateGroup.IsVisible = false;
                         PanelMirrorGroup.IsVisible = false;
                         PanelCoordinatesAlignGroup.IsVisible = false;
                         PanelQuickActionsGroup.IsVisible = false;
                         PanelBackgroundModeGroup.IsVisible = false;
-                        PanelOKandCANCELbuttoGroup.IsVisible = false;
+                        PanelOKandCancelButtonGroup.IsVisible = false;
                         PanelHelpGroup.IsVisible = false;
                         PanelResizeImageGroup.IsVisible = false;
 

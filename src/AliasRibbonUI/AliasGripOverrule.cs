@@ -34,10 +34,10 @@ namespace AliasRibbonUI
             string cName = entity.ObjectId.ObjectClass.Name.ToString();
             if (cName == RibbonUIHelper.ALIAS_ILLUSTRATION_IMAGE_CLASS_NAME)
             { //vector underlay
-                bool bVertorMerge = AliasUnderlayRibbonUI.RibbonUIHelper.GetUpdateVectotMerge();
+                bool bVectorMerge = AliasUnderlayRibbonUI.RibbonUIHelper.GetUpdateVectotMerge();
                 // The merge state is recorded on every grip query, even in image mode where no
                 // grips are added.
-                EditCanvasUIControls.m_OriginalVectorUnderyMerged = bVertorMerge;
+                EditCanvasUIControls.m_OriginalVectorUnderyMerged = bVectorMerge;
                 // In image mode the illustration image gets no grips at all.
                 if (ResizeMode.Mode_Image == EditCanvasUIControls.m_ResizeMode)
                 {
@@ -99,13 +99,13 @@ namespace AliasRibbonUI
             Autodesk.AutoCAD.Geometry.Vector3d vNewDir = ptNewEnd - ptOldCenter;
             Autodesk.AutoCAD.Geometry.Vector3d vZAxis = new Autodesk.AutoCAD.Geometry.Vector3d(0.0, 0.0, 1.0);
             // The angle is measured around world Z, so rotation is always in the XY plane.
-            double radianst = vOldDir.GetAngleTo(vNewDir, vZAxis);//the rotate angle in radians. start from old direction.
+            double radians = vOldDir.GetAngleTo(vNewDir, vZAxis);//the rotate angle in radians. start from old direction.
 
             // Origin and both axes rotate by the same angle about the centre, which keeps the
             // image size unchanged.
-            Autodesk.AutoCAD.Geometry.Point3d ptNewOrigin = ptOrigin.RotateBy(radianst, vZAxis, ptOldCenter);
-            Autodesk.AutoCAD.Geometry.Vector3d xNewVec = xVec.RotateBy(radianst, vZAxis);
-            Autodesk.AutoCAD.Geometry.Vector3d yNewVec = yVec.RotateBy(radianst, vZAxis);
+            Autodesk.AutoCAD.Geometry.Point3d ptNewOrigin = ptOrigin.RotateBy(radians, vZAxis, ptOldCenter);
+            Autodesk.AutoCAD.Geometry.Vector3d xNewVec = xVec.RotateBy(radians, vZAxis);
+            Autodesk.AutoCAD.Geometry.Vector3d yNewVec = yVec.RotateBy(radians, vZAxis);
             pImg.Orientation = new Autodesk.AutoCAD.Geometry.CoordinateSystem3d(ptNewOrigin, xNewVec, yNewVec);//Lower left corner of the image
         }
 
@@ -129,7 +129,7 @@ namespace AliasRibbonUI
             // onto each axis.
             double radiansx = offset.GetAngleTo(xVec);//The angle between the original x-axis and drag vector.
             double radiansy = offset.GetAngleTo(yVec);//The angle between the original y-axis and drag vector.
-            bool bIarm = EditCanvasUIControls.m_data.m_isLockAspectRatio;//if Lock Ratio checked.
+            bool bLockAspectRatio = EditCanvasUIControls.m_data.m_isLockAspectRatio;//if Lock Ratio checked.
 
             /// As we resize the image, we can calculate the offset to the current origin.
             /// The lower left corner has no offset cause it doesn't moved.
@@ -142,7 +142,7 @@ namespace AliasRibbonUI
             xNewVec = offset.Length * System.Math.Cos(radiansx) * xVec.GetNormal();
 
             //get the offset to the y dimension, if lock ratio is not enabled, directly compare the drag direction.
-            if (!bIarm)
+            if (!bLockAspectRatio)
             {
                 yNewVec = offset.Length * System.Math.Cos(radiansy) * yVec.GetNormal();
             }
@@ -173,7 +173,7 @@ namespace AliasRibbonUI
             {//corner left-Top
                 Autodesk.AutoCAD.Geometry.Vector3d vec = xVec - xNewVec;
                 dLen = vec.Length;
-                if (!bIarm)
+                if (!bLockAspectRatio)
                 {
                     Autodesk.AutoCAD.Geometry.Vector3d vec1 = yVec + yNewVec;
                     dWid = vec1.Length;
@@ -188,7 +188,7 @@ namespace AliasRibbonUI
             {//corner Right-Top
                 Autodesk.AutoCAD.Geometry.Vector3d vec = xVec + xNewVec;
                 dLen = vec.Length;
-                if (!bIarm)
+                if (!bLockAspectRatio)
                 {
                     Autodesk.AutoCAD.Geometry.Vector3d vec1 = yVec + yNewVec;
                     dWid = vec1.Length;
@@ -203,7 +203,7 @@ namespace AliasRibbonUI
             {//corner Right-Bottom
                 Autodesk.AutoCAD.Geometry.Vector3d vec = xVec + xNewVec;
                 dLen = vec.Length;
-                if (!bIarm)
+                if (!bLockAspectRatio)
                 {
                     Autodesk.AutoCAD.Geometry.Vector3d vec1 = yVec - yNewVec;
                     dWid = vec1.Length;
@@ -218,7 +218,7 @@ namespace AliasRibbonUI
             {//corner Left-Bottom
                 Autodesk.AutoCAD.Geometry.Vector3d vec = xVec - xNewVec;
                 dLen = vec.Length;
-                if (!bIarm)
+                if (!bLockAspectRatio)
                 {
                     Autodesk.AutoCAD.Geometry.Vector3d vec1 = yVec - yNewVec;
                     dWid = vec1.Length;
@@ -236,7 +236,7 @@ namespace AliasRibbonUI
                 yNewVec = offset.Length * System.Math.Cos(radiansy) * yVec.GetNormal();
                 Autodesk.AutoCAD.Geometry.Vector3d vec = yVec + yNewVec;
                 dWid = vec.Length;
-                if (!bIarm)
+                if (!bLockAspectRatio)
                 {
                     dLen = xVec.Length;
                 }
@@ -250,7 +250,7 @@ namespace AliasRibbonUI
             {//Right side
                 Autodesk.AutoCAD.Geometry.Vector3d vec = xVec + xNewVec;
                 dLen= vec.Length;
-                if (!bIarm)
+                if (!bLockAspectRatio)
                 {
                     dWid = yVec.Length;
                 }
@@ -265,7 +265,7 @@ namespace AliasRibbonUI
                 yNewVec = offset.Length * System.Math.Cos(radiansy) * yVec.GetNormal();
                 Autodesk.AutoCAD.Geometry.Vector3d vec = yVec - yNewVec;
                 dWid = vec.Length;
-                if (!bIarm)
+                if (!bLockAspectRatio)
                 {
                     dLen = xVec.Length;
                 }
@@ -279,7 +279,7 @@ namespace AliasRibbonUI
             {//Left side
                 Autodesk.AutoCAD.Geometry.Vector3d vec = xVec - xNewVec;
                 dLen = vec.Length;
-                if (!bIarm)
+                if (!bLockAspectRatio)
                 {
                     dWid = yVec.Length;
                 }

@@ -5,10 +5,7 @@ namespace PositioningWidget
 {
     public partial class PositioningWidgetControl : UserControl
     {
-        /// <summary>
-        /// The second parameter carries a PositionChangedEventArgs, whatever its name suggests.
-        /// </summary>
-        public delegate void PositionChangedEventHandler(object sender, PositionChangedEventArgs RoutedEventArgs);
+        public delegate void PositionChangedEventHandler(object sender, PositionChangedEventArgs e);
         public event PositionChangedEventHandler PositionChanged;
 
         #region constructor

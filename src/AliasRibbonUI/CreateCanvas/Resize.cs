@@ -28,9 +28,8 @@ namespace AliasRibbonUI.CreateCanvas
         }
         protected void LostFocusHandler(object sender, System.Windows.RoutedEventArgs e)
         {
-            // Despite the names, these are simply the current horizontal and vertical pixel sizes.
-            double MaxPixel = CreateCanvasUIControls.m_VSCTextBoxPixelSizeX.TextBoxValue;
-            double minpixel = CreateCanvasUIControls.m_VSCTextBoxPixelSizeY.TextBoxValue;
+            double dpixelX = CreateCanvasUIControls.m_VSCTextBoxPixelSizeX.TextBoxValue;
+            double dpixelY = CreateCanvasUIControls.m_VSCTextBoxPixelSizeY.TextBoxValue;
             double dunit = 1.0;
             // dunit converts inches to the selected unit: index 0 is inches (1.0), 1 is mm (25.4),
             // 2 is cm (2.54). Any other index leaves 1.0.
@@ -49,28 +48,28 @@ namespace AliasRibbonUI.CreateCanvas
             // When the width is the larger side and exceeds the horizontal pixel limit, the paper
             // width is pulled back so width in pixels equals the limit, e.g. 8000 px / 300 dpi *
             // 25.4 = 677.3 mm.
-            if (DataCenter.m_maxPixleX < MaxPixel && MaxPixel >= minpixel)
+            if (DataCenter.m_maxPixleX < dpixelX && dpixelX >= dpixelY)
             {
-                double m_dOldValue = this.TextBoxValue;
+                double oldValue = this.TextBoxValue;
                 // Divides by the DPI value, so a DPI of zero yields infinity here.
-                double m_dNewValue = DataCenter.m_maxPixleX / CreateCanvasUIControls.m_VSCTextBoxDPI.TextBoxValue * dunit;
-                this.CurrentValue = m_dNewValue;
+                double newValue = DataCenter.m_maxPixleX / CreateCanvasUIControls.m_VSCTextBoxDPI.TextBoxValue * dunit;
+                this.CurrentValue = newValue;
                 VerticalSliderCtrl.AliasTextChangedEventArgs newe =
-                       new VerticalSliderCtrl.AliasTextChangedEventArgs(m_dOldValue, m_dNewValue);
+                       new VerticalSliderCtrl.AliasTextChangedEventArgs(oldValue, newValue);
                 // Calls OnTextChanged directly so the clamped width propagates to pixel size or
                 // DPI, just as a typed value would.
                 OnTextChanged(newe);
             }
             // When the height is the larger side and exceeds the vertical limit, the width is
             // derived from the clamped height, scaled by the stored paper ratio X/Y.
-            if (DataCenter.m_maxPixleY < minpixel && MaxPixel < minpixel)
+            if (DataCenter.m_maxPixleY < dpixelY && dpixelX < dpixelY)
             {
-                double m_dOldValue = this.TextBoxValue;
-                double m_dNewValue = DataCenter.m_maxPixleY / CreateCanvasUIControls.m_VSCTextBoxDPI.TextBoxValue * dunit
+                double oldValue = this.TextBoxValue;
+                double newValue = DataCenter.m_maxPixleY / CreateCanvasUIControls.m_VSCTextBoxDPI.TextBoxValue * dunit
                     * CreateCanvasUIControls.m_data.m_paperSizeX / CreateCanvasUIControls.m_data.m_paperSizeY;
-                this.CurrentValue = m_dNewValue;
+                this.CurrentValue = newValue;
                 VerticalSliderCtrl.AliasTextChangedEventArgs newe =
-                       new VerticalSliderCtrl.AliasTextChangedEventArgs(m_dOldValue, m_dNewValue);
+                       new VerticalSliderCtrl.AliasTextChangedEventArgs(oldValue, newValue);
                 OnTextChanged(newe);
             }
         }
@@ -171,8 +170,8 @@ namespace AliasRibbonUI.CreateCanvas
         }
         protected void LostFocusHandler(object sender, System.Windows.RoutedEventArgs e)
         {
-            double MaxPixel = CreateCanvasUIControls.m_VSCTextBoxPixelSizeX.TextBoxValue;
-            double minpixel = CreateCanvasUIControls.m_VSCTextBoxPixelSizeY.TextBoxValue;
+            double dpixelX = CreateCanvasUIControls.m_VSCTextBoxPixelSizeX.TextBoxValue;
+            double dpixelY = CreateCanvasUIControls.m_VSCTextBoxPixelSizeY.TextBoxValue;
             double dunit = 1.0;
             if (CreateCanvasUIControls.m_CreateCanvasUnitComboBox.SelectedIndex == 0)
             {
@@ -188,25 +187,25 @@ namespace AliasRibbonUI.CreateCanvas
             }
             // Mirror of the width clamp: when the height is the larger or equal side and exceeds
             // the vertical limit, the height is reduced to the limit at the current DPI.
-            if (DataCenter.m_maxPixleY < minpixel && MaxPixel <= minpixel)
+            if (DataCenter.m_maxPixleY < dpixelY && dpixelX <= dpixelY)
             {
-                double m_dOldValue = this.TextBoxValue;
-                double m_dNewValue = DataCenter.m_maxPixleY / CreateCanvasUIControls.m_VSCTextBoxDPI.TextBoxValue * dunit;
-                this.CurrentValue = m_dNewValue;
+                double oldValue = this.TextBoxValue;
+                double newValue = DataCenter.m_maxPixleY / CreateCanvasUIControls.m_VSCTextBoxDPI.TextBoxValue * dunit;
+                this.CurrentValue = newValue;
                 VerticalSliderCtrl.AliasTextChangedEventArgs newe =
-                       new VerticalSliderCtrl.AliasTextChangedEventArgs(m_dOldValue, m_dNewValue);
+                       new VerticalSliderCtrl.AliasTextChangedEventArgs(oldValue, newValue);
                 OnTextChanged(newe);
             }
             // When the width is strictly larger and exceeds the horizontal limit, the height is
             // derived from the clamped width, scaled by the paper ratio Y/X.
-            if (DataCenter.m_maxPixleX < MaxPixel && MaxPixel > minpixel)
+            if (DataCenter.m_maxPixleX < dpixelX && dpixelX > dpixelY)
             {
-                double m_dOldValue = this.TextBoxValue;
-                double m_dNewValue = DataCenter.m_maxPixleX / CreateCanvasUIControls.m_VSCTextBoxDPI.TextBoxValue * dunit
+                double oldValue = this.TextBoxValue;
+                double newValue = DataCenter.m_maxPixleX / CreateCanvasUIControls.m_VSCTextBoxDPI.TextBoxValue * dunit
                     * CreateCanvasUIControls.m_data.m_paperSizeY / CreateCanvasUIControls.m_data.m_paperSizeX;
-                this.CurrentValue = m_dNewValue;
+                this.CurrentValue = newValue;
                 VerticalSliderCtrl.AliasTextChangedEventArgs newe =
-                       new VerticalSliderCtrl.AliasTextChangedEventArgs(m_dOldValue, m_dNewValue);
+                       new VerticalSliderCtrl.AliasTextChangedEventArgs(oldValue, newValue);
                 OnTextChanged(newe);
             }
         }
@@ -247,8 +246,8 @@ namespace AliasRibbonUI.CreateCanvas
             else
             {
                 double dPaperSizeY = e.m_dNewValue / dunit;
-                double dpixlsizex = dPaperSizeY * dpi;
-                CreateCanvasUIControls.m_VSCTextBoxPixelSizeY.CurrentValue = dpixlsizex;
+                double dpixlsizey = dPaperSizeY * dpi;
+                CreateCanvasUIControls.m_VSCTextBoxPixelSizeY.CurrentValue = dpixlsizey;
             }
             CreateCanvasUIControls.UpdateEditor();
         }

@@ -38,11 +38,11 @@ namespace AliasRibbonUI.EditCanvas
             this.PositionChanged += new PositioningWidgetControl.PositionChangedEventHandler(PositioningWidgetCtrl_PositionChanged);
         }
 
-        private void PositioningWidgetCtrl_PositionChanged(object sender, PositioningWidget.PositionChangedEventArgs RoutedEventArgs)
+        private void PositioningWidgetCtrl_PositionChanged(object sender, PositioningWidget.PositionChangedEventArgs e)
         {
             // Anchor selection on the widget sets which side or corner stays fixed during later
             // resizes.
-            EditCanvasUIControls.m_data.m_reziseOption = RoutedEventArgs.ResizeOptionChanged;
+            EditCanvasUIControls.m_data.m_reziseOption = e.ResizeOptionChanged;
         }
     }
 }

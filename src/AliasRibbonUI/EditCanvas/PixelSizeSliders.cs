@@ -74,9 +74,9 @@ namespace AliasRibbonUI.EditCanvas
                 return;
             }
 
-            // Factor for the paper unit: pixels 1, mm 25.4, cm 2.54; any other index stays 1.
+            // Factor for the paper unit: inches 1, mm 25.4, cm 2.54; any other index stays 1.
             double dDpiToDiffUnit = 1;
-            if (EditCanvasUIControls.m_EditCanvasUnitComboBox.SelectedIndex == 0) //Pixels
+            if (EditCanvasUIControls.m_EditCanvasUnitComboBox.SelectedIndex == 0) //inch
             {
                 dDpiToDiffUnit = 1;
             }
@@ -103,8 +103,8 @@ namespace AliasRibbonUI.EditCanvas
             {
                 // Free: paper width = pixels / DPI * factor, e.g. 600 px at 300 DPI in mm gives 2
                 // * 25.4 = 50.8.
-                double dOldResolution = e.m_dNewValue / dDPI;
-                EditCanvasUIControls.m_VSCTextBoxPaperSizeX.CurrentValue = dOldResolution * dDpiToDiffUnit;
+                double dPaperSizeInches = e.m_dNewValue / dDPI;
+                EditCanvasUIControls.m_VSCTextBoxPaperSizeX.CurrentValue = dPaperSizeInches * dDpiToDiffUnit;
 
             }
 
@@ -171,7 +171,7 @@ namespace AliasRibbonUI.EditCanvas
 
 
             double dDpiToDiffUnit = 1;
-            if (EditCanvasUIControls.m_EditCanvasUnitComboBox.SelectedIndex == 0) //Pixels
+            if (EditCanvasUIControls.m_EditCanvasUnitComboBox.SelectedIndex == 0) //inch
             {
                 dDpiToDiffUnit = 1;
             }
@@ -198,8 +198,8 @@ namespace AliasRibbonUI.EditCanvas
             }
             else
             {
-                double dOldResolution = e.m_dNewValue / dDPI;
-                EditCanvasUIControls.m_VSCTextBoxPaperSizeY.CurrentValue = dOldResolution*dDpiToDiffUnit;
+                double dPaperSizeInches = e.m_dNewValue / dDPI;
+                EditCanvasUIControls.m_VSCTextBoxPaperSizeY.CurrentValue = dPaperSizeInches*dDpiToDiffUnit;
             }
 
             EditCanvasUIControls.UpdateEditor();

@@ -414,15 +414,15 @@ namespace AliasRibbonUI.EditCanvas
         /// </summary>
         private void VisibleChanged(object sender, System.Windows.DependencyPropertyChangedEventArgs e)
         {
-            bool flag = AliasUnderlayRibbonUI.RibbonUIHelper.GetUpdateVectotMerge();
-            EditCanvasUIControls.m_OriginalVectorUnderyMerged = flag;
+            bool bVectorMerge = AliasUnderlayRibbonUI.RibbonUIHelper.GetUpdateVectotMerge();
+            EditCanvasUIControls.m_OriginalVectorUnderyMerged = bVectorMerge;
 
             RibbonUIHelper.UpdateQAFLAGS();
             if (null != EditCanvasUIControls.m_UIPerData)
             {
                 EditCanvasUIControls.m_UIPerData.m_isVectorUnderlayOn = false;
                 EditCanvasUIControls.m_UIPerData.m_isPaintUnderlayOn = false;
-                EditCanvasUIControls.m_UIPerData.m_isVectorUnderlayMerge = flag;
+                EditCanvasUIControls.m_UIPerData.m_isVectorUnderlayMerge = bVectorMerge;
             }
             EditCanvasUIControls.UpdateData();
         }
