@@ -24,11 +24,7 @@ public class HostDrawing
         ModelSpace = db.Add(new BlockTableRecord(BlockTableRecord.ModelSpace) { LayoutId = db.Add(new Layout()) });
         PaperSpace = db.Add(new BlockTableRecord("*Paper_Space") { LayoutId = db.Add(new Layout { PlotPaperUnits = unit }) });
         db.CurrentSpaceId = PaperSpace;
-        ObjectId imageDef = db.Add(new RasterImageDef
-        {
-            ResolutionUnits = Unit.Millimeter,
-            ResolutionMMPerPixel = new Vector2d(mmPerPixel, mmPerPixel),
-        });
+        ObjectId imageDef = db.Add(new RasterImageDef { ResolutionMMPerPixel = new Vector2d(mmPerPixel, mmPerPixel) });
         Image = AddImage(db.Add(new LayerTableRecord()), imageDef, width, height);
         LockedImage = AddImage(db.Add(new LayerTableRecord { IsLocked = true }), imageDef, width, height);
         Other = db.Add(new Entity("AcDbLine"));

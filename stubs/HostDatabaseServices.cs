@@ -126,12 +126,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId ImageDefId { get; set; }
     }
 
-    public enum Unit { None, Millimeter, Inch }
-
     public class RasterImageDef : DBObject
     {
         public RasterImageDef() : base("AcDbRasterImageDef") { }
-        public Unit ResolutionUnits { get; set; }
         public Vector2d ResolutionMMPerPixel { get; set; }
     }
 

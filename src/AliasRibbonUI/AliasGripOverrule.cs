@@ -303,8 +303,6 @@ namespace AliasRibbonUI
             Autodesk.AutoCAD.Geometry.Vector3d xVecLength = xVec.GetNormal() * dLen;
             Autodesk.AutoCAD.Geometry.Vector3d yVecWidth = yVec.GetNormal() * dWid;
 
-            // This value is never used below.
-            Autodesk.AutoCAD.Geometry.Vector3d vCenterOffset = (xVecLength - xVec) / 2.0 + (yVecWidth - yVec) / 2.0; //the total offset value for center point after resize
             //the offset changing to the ptOrigin caused by image resize. if image resize to the center, no need to calculate the offset.
             Autodesk.AutoCAD.Geometry.Vector3d vCenterDirection = new Autodesk.AutoCAD.Geometry.Vector3d(0.0, 0.0, 0.0);
             // Each option moves the origin so that the edge or corner opposite the dragged grip

@@ -30,8 +30,7 @@ namespace AliasRibbonUI
 
                 try
                 {
-                    DBObject obj = tm.GetObject(DataCenter.id, OpenMode.ForRead);
-                    RasterImage image = (RasterImage)obj;
+                    RasterImage image = (RasterImage)tm.GetObject(DataCenter.id, OpenMode.ForRead);
 
                     DataCenter.m_pixelSizeX = image.ImageWidth;
                     DataCenter.m_pixelSizeY = image.ImageHeight;
@@ -55,9 +54,7 @@ namespace AliasRibbonUI
                     // DPI comes out per inch.
                     if (PlotPaperUnit.Pixels == DataCenter.m_paperUnit)
                     {
-                        DBObject imageDefObj = tm.GetObject(image.ImageDefId, OpenMode.ForRead);
-                        RasterImageDef imageDef = imageDefObj as RasterImageDef;
-                        Unit unit = imageDef.ResolutionUnits;
+                        RasterImageDef imageDef = tm.GetObject(image.ImageDefId, OpenMode.ForRead) as RasterImageDef;
                         Vector2d rv = imageDef.ResolutionMMPerPixel;
                         DataCenter.m_resolutionMMPerPixel = rv.X;
 
@@ -416,8 +413,7 @@ namespace AliasRibbonUI
 
                 try
                 {
-                    DBObject obj = tm.GetObject(DataCenter.id, OpenMode.ForRead);
-                    RasterImage image = (RasterImage)obj;
+                    RasterImage image = (RasterImage)tm.GetObject(DataCenter.id, OpenMode.ForRead);
 
                     // with vectorUnderlayon, there is too much precision problem
                     // it will cause the underlay vanish when scaling

@@ -240,8 +240,7 @@ namespace AliasRibbonUI
 
             // IsChecked is a nullable bool, so the cast throws if the check box is in the
             // indeterminate state.
-            bool b = (bool)m_CreateCanvasTransparenceCheckBox.IsChecked;
-            m_data.m_isBackgroundlayerTransparence = b;
+            m_data.m_isBackgroundlayerTransparence = (bool)m_CreateCanvasTransparenceCheckBox.IsChecked;
 
             if (ObjectId.Null != m_SelectedObjectId)
             {

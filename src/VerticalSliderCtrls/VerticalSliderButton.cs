@@ -80,7 +80,7 @@ namespace VerticalSliderCtrls
 
             if ((e.LeftButton == MouseButtonState.Pressed) && m_bLButtonDown)
             {
-                Point point = e.MouseDevice.GetPosition((IInputElement)this);
+                Point point = e.MouseDevice.GetPosition(this);
                 // The offset is clamped to 0..100 pixels. An offset of 0 gives MaxValue and an
                 // offset of 100 gives MinValue. For Min 0 and Max 50 the ratio is 2, so an offset
                 // of 40 gives 30.

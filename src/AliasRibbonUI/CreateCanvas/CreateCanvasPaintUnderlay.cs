@@ -72,7 +72,6 @@ namespace AliasRibbonUI.CreateCanvas
             // value never changes the stored flag.
             if (e.RemovedItems.Count > 0)
             {
-                ComboBoxItem removeItem = (ComboBoxItem)e.RemovedItems[0];
                 // AddedItems is assumed to hold an item whenever RemovedItems does.
                 ComboBoxItem addItem = (ComboBoxItem)e.AddedItems[0];
                 if (addItem.Name == "PAINTON")

@@ -333,8 +333,6 @@ namespace AliasRibbonUI.CreateCanvas
             else
             {
 
-                ComboBoxItem removeItem = (ComboBoxItem)(e.RemovedItems[0]);
-
                 ComboBoxItem addItem = (ComboBoxItem)(e.AddedItems[0]);
 
                 {

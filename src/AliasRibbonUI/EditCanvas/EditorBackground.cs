@@ -75,7 +75,6 @@ namespace AliasRibbonUI.EditCanvas
             if (0 != e.RemovedItems.Count)
             {
                 
-                System.Windows.Controls.ComboBoxItem itemOld = (System.Windows.Controls.ComboBoxItem)e.RemovedItems[0];
                 System.Windows.Controls.ComboBoxItem itemNew = (System.Windows.Controls.ComboBoxItem)e.AddedItems[0];
                 // Only the item named "UpdatePaintON" turns painting on; any other item turns it
                 // off.

@@ -74,7 +74,6 @@ namespace AliasRibbonUI.EditCanvas
             // captured on a real change.
             if(0 != e.RemovedItems.Count)
             {
-                ComboBoxItem itemOld =(ComboBoxItem) e.RemovedItems[0];
                 ComboBoxItem itemNew =(ComboBoxItem) e.AddedItems[0];
                 if ("Free" == itemNew.Name)
                 {

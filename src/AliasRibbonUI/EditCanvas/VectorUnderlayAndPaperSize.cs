@@ -39,7 +39,6 @@ namespace AliasRibbonUI.EditCanvas
             // only a real user switch updates the data.
             if (0 != e.RemovedItems.Count)
             {
-                ComboBoxItem itemRe = (ComboBoxItem)e.RemovedItems[0];
                 ComboBoxItem itemAd = (ComboBoxItem)e.AddedItems[0];
                 if ("UpdateVectorON" == itemAd.Name) EditCanvasUIControls.m_data.m_isVectorUnderlayOn = true;
                 else EditCanvasUIControls.m_data.m_isVectorUnderlayOn = false;
@@ -167,7 +166,6 @@ namespace AliasRibbonUI.EditCanvas
             base.OnSelectionChanged(e);
             if (0 != e.RemovedItems.Count)
             {
-                ComboBoxItem itemRe = (ComboBoxItem)e.RemovedItems[0];
                 ComboBoxItem itemAd = (ComboBoxItem)e.AddedItems[0];
                 if ("HIDDENLINEON" == itemAd.Name) EditCanvasUIControls.m_data.m_isVectorUnderlayHiddenLineOn = true;
                 else EditCanvasUIControls.m_data.m_isVectorUnderlayHiddenLineOn = false;
