@@ -65,7 +65,7 @@ namespace AliasRibbonUI.CreateCanvas
 
             this.MaxValue = 2000f;
             // The highlight threshold is above MaxValue, so sliding alone never reaches it.
-            this.TextBoxHightlightValue = 6400f;
+            this.TextBoxHightlightValue = DataCenter.m_maxPixleX;
             this.MinValue = 1f;
             this.Precision = 0;
 
@@ -155,7 +155,7 @@ namespace AliasRibbonUI.CreateCanvas
             base.OnInitialized(e);
             CreateCanvasUIControls.m_VSCTextBoxPixelSizeY = this;
             this.MaxValue = 2000;
-            this.TextBoxHightlightValue = 6400f;
+            this.TextBoxHightlightValue = DataCenter.m_maxPixleY;
             this.MinValue = 1;
             this.Precision = 0;
 

@@ -22,7 +22,7 @@ namespace AliasRibbonUI.EditCanvas
 
             this.MaxValue = 2000;
             // Set before MinValue so the following setDataInfo includes it.
-            this.TextBoxHightlightValue = 6400;
+            this.TextBoxHightlightValue = DataCenter.m_maxPixleX;
             this.MinValue = 1;
             this.Precision = 0;
 
@@ -127,7 +127,7 @@ namespace AliasRibbonUI.EditCanvas
             EditCanvasUIControls.m_VSCTextBoxPixelSizeY = this;
             
             this.MaxValue = 2000;
-            this.TextBoxHightlightValue = 6400;
+            this.TextBoxHightlightValue = DataCenter.m_maxPixleY;
             this.MinValue =  1;
             this.Precision = 0;
 
