@@ -704,7 +704,7 @@ public class RibbonUIHelper
 
         System.Version ver = AcadApp.Version;
 
-        string subkey2;
+        string subkey;
 
         int nMajor = ver.Major;
         int nMinor = ver.Minor;
@@ -713,32 +713,32 @@ public class RibbonUIHelper
         if ((nMajor == 18) && (nMinor == 0))
         {
             /// AutoCAD 2010
-            subkey2 = "Software\\Autodesk\\SketchBookDesignerACAD\\VersionForAutoCAD2010";
+            subkey = "Software\\Autodesk\\SketchBookDesignerACAD\\VersionForAutoCAD2010";
         }
         else if ((nMajor == 18) && (nMinor == 1))
         {
             // AutoCAD 2011
-            subkey2 = "Software\\Autodesk\\SketchBookDesignerACAD\\VersionForAutoCAD2011";
+            subkey = "Software\\Autodesk\\SketchBookDesignerACAD\\VersionForAutoCAD2011";
         }
         else if ((nMajor == 18) && (nMinor == 2))
         {
             // AutoCAD 2012
-            subkey2 = "Software\\Autodesk\\SketchBookDesignerACAD\\VersionForAutoCAD2012";
+            subkey = "Software\\Autodesk\\SketchBookDesignerACAD\\VersionForAutoCAD2012";
         }
         else if ((nMajor == 19) && (nMinor == 0))
         {
             // AutoCAD 2013
-            subkey2 = "Software\\Autodesk\\SketchBookDesignerACAD\\VersionForAutoCAD2013";
+            subkey = "Software\\Autodesk\\SketchBookDesignerACAD\\VersionForAutoCAD2013";
         }
         else
         {
             //for future AutoCAD version up
-            subkey2 = "Software\\Autodesk\\SketchBookDesignerACAD\\VersionForAutoCAD2099";
+            subkey = "Software\\Autodesk\\SketchBookDesignerACAD\\VersionForAutoCAD2099";
         }
 
         RegistryKey h_key = Microsoft.Win32.Registry.LocalMachine;
-        subkey2 = subkey2 + strAliasSubKey;
-        h_key = h_key.OpenSubKey(subkey2);
+        subkey = subkey + strAliasSubKey;
+        h_key = h_key.OpenSubKey(subkey);
         if (null == h_key)
         {
 
@@ -746,7 +746,7 @@ public class RibbonUIHelper
             return "";
         }
         h_key.Close();
-        return subkey2;
+        return subkey;
 
     }
 

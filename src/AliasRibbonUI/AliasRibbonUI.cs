@@ -28,19 +28,19 @@ namespace AliasRibbonUI
         {
             base.OnInitialized(sender, e);
             RibbonControl rc = RibbonServices.RibbonPaletteSet.RibbonControl;
-            RibbonTab tab = rc.FindTab("ALIAS_CONCEPT.RBNU_0786");
-            if (tab != null && tab.Panels.Count != 0)
+            RibbonTab editImageTab = rc.FindTab("ALIAS_CONCEPT.RBNU_0786");
+            if (editImageTab != null && editImageTab.Panels.Count != 0)
             { 
                 // FindPanel may return null, so the panel must exist on any tab that passes the
                 // count check.
-                RibbonPanel panel = tab.FindPanel("RBNU_0787");
+                RibbonPanel panel = editImageTab.FindPanel("RBNU_0787");
                 panel.IsVisible = false;
             }
 
-            RibbonTab tab2 = rc.FindTab("ALIAS_CONCEPT.RBNU_1399");
-            if (tab2 != null && tab2.Panels.Count != 0)
+            RibbonTab createCanvasTab = rc.FindTab("ALIAS_CONCEPT.RBNU_1399");
+            if (createCanvasTab != null && createCanvasTab.Panels.Count != 0)
             {
-                RibbonPanel panel = tab2.FindPanel("RBNU_0787");
+                RibbonPanel panel = createCanvasTab.FindPanel("RBNU_0787");
                 panel.IsVisible = false;
             }
             try
